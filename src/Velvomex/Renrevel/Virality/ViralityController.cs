@@ -293,6 +293,10 @@ namespace Velvomex.Renrevel.Virality {
                 FireViralityOnBoardingNotification();
                 GameController.SharedInstance.viewController.CreateNotificationView(Views.ViewController.GetNotificationViewModel(Velvomex.Renrevel.Utils.NotificationViewType.ViralityOnBoardingView, true, Vector3.up * 8f, Velvomex.Renrevel.Utils.ViewTransition.NotificationView));
             }
+            else
+            {
+                tabViewController.OpenSubTab(HudView.ViralityPuzzleView, HUDTabButtons.Build, true);
+            }
         }
 
         void ShowConnectToSocialNetworkView () 

@@ -1,0 +1,14 @@
+namespace Velvomex.Renrevel.Iso
+{
+	public enum DragonState
+	{
+		ComeToCaveFront,
+		Idle,
+		WanderWalk,
+		WanderFly,
+		Sleeping,
+		TakeOff,
+		BackToCaveFront,
+		BackToCave
+	}
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+
+namespace Velvomex.Renrevel.Iso
+{
+	/// <summary>
+	/// A miner sheep; body is the moving part that the dragon chases. The sheep's object is
+	/// deactivated when it enters the mine.
+	/// </summary>
+	public class Sheep : MonoBehaviour
+	{
+		public Transform body;
+	}
+}

@@ -1,0 +1,8 @@
+namespace Velvomex.Renrevel.Iso
+{
+	public class VehicleModel
+	{
+		public int id;
+		public int level;
+	}
+}
