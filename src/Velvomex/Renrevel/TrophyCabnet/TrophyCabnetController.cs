@@ -62,11 +62,9 @@ namespace Velvomex.Renrevel.Game
 
 		public bool IsTrophyCabnetOpen;
 
-		// Progress of the current wool level towards its next trophy; PrevSheepAmount is the count
-		// before the last UpdateSheepData.
+		// The current wool level's count as UpdateSheepData last read it, and the one before.
 		public float CurrentSheepCount;
 		public float PrevSheepAmount;
-		public float CurrentGoal;
 
 		// The trophy whose reward dialog is open (see SetTrophyHistory).
 		public string OpenedTrophy;
@@ -79,6 +77,13 @@ namespace Velvomex.Renrevel.Game
 
 		public int CurrentWoolID {
 			get { return GameController.SharedInstance.levelProgressionController.WoolLevel; }
+		}
+
+		/// <summary>
+		/// The goal of the current level's next trophy (Platinum's once all are won).
+		/// </summary>
+		public float CurrentGoal {
+			get { return GetLevelGoal(LevelTrophy(CurrentWoolID)); }
 		}
 
 		void Awake()
@@ -125,14 +130,12 @@ namespace Velvomex.Renrevel.Game
 			int trophy = LevelTrophy(woolLevel);
 			PrevSheepAmount = CurrentSheepCount;
 			CurrentSheepCount = DatabaseManager.GetFloat(Constants.TrophyCabnetSheepCount + woolLevel, 0);
-			CurrentGoal = GetLevelGoal(trophy);
-			if (trophy < Totaltrophies() && CurrentSheepCount >= CurrentGoal)
+			if (trophy < Totaltrophies() && CurrentSheepCount >= GetLevelGoal(trophy))
 			{
 				SaveTrophyHistory(woolLevel, trophy + 1);
 				DatabaseManager.SetBool(Constants.trophyCabnetNotification + TrophyId(woolLevel, trophy), true);
 				TrophyNotificationModel nModel = GameController.SharedInstance.notificationController.AddTrophyNotification(trophy, woolLevel);
 				GameController.SharedInstance.infoController.AddToQueue(View.RewardTrophyCabnetView, nModel);
-				CurrentGoal = GetLevelGoal(trophy + 1);
 			}
 		}
 
