@@ -240,6 +240,7 @@ public class Scene
         refs.WoolImages = new Image[4];
         for (int i = 0; i < refs.WoolImages.Length; i++)
             refs.WoolImages[i] = Child("WoolImage" + i, refs.transform).AddComponent<Image>();
+        refs.trophyCabnet_tableView = refs.mainScroll = Child("Table", refs.transform).AddComponent<TableView>();
         Wire(refs);
         var cell = Engine.Prefab("TrophyCabnetItem");
         Wire(cell.AddComponent<TrophyCabnetItemRefs>());
@@ -262,6 +263,7 @@ public class Scene
     static GameObject FriendCell(string name)
     {
         var cell = Engine.Prefab(name);
+        cell.AddComponent<RectTransform>().rect = new Rect { width = 600, height = 120 };
         Wire(cell.AddComponent<FacebookFriendItemRefs>());
         return cell;
     }

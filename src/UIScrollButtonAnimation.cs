@@ -132,7 +132,7 @@ public class UIScrollButtonAnimation : MonoBehaviour, IPointerDownHandler
             // the previous fade left its alpha at 0.
             seqPulse.AppendCallback(() => {
                 ringImage.transform.localScale = Vector3.one * 0.1f;
-                ringImage.color = new Color(ringImage.color.r, ringImage.color.g, ringImage.color.b, 255);
+                ringImage.color = new Color(ringImage.color.r, ringImage.color.g, ringImage.color.b, 1);
             });
             seqPulse.Append( ringImage.transform.DOScale(Vector3.one * 2f, 0.7f));
             seqPulse.Join  ( ringImage.DOFade(0, 0.7f));

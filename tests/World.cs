@@ -15,7 +15,8 @@ public static class World
         .Where(t => t.Namespace == null || t.Namespace.StartsWith("Velvomex"))
         .SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
         .Where(f => !f.IsLiteral && !f.IsInitOnly && !f.FieldType.IsGenericTypeDefinition)
-        .Select(f => (f, f.FieldType.IsValueType || f.FieldType == typeof(string) ? f.GetValue(null) : null)).ToList();
+        .Select(f => (f, f.FieldType.IsValueType || f.FieldType == typeof(string) ? f.GetValue(null)
+            : f.FieldType.IsArray ? ((Array)f.GetValue(null))?.Clone() : null)).ToList();
 
     public static void Reset()
     {
@@ -24,7 +25,9 @@ public static class World
         {
             if (typeof(UnityEngine.Events.UnityEventBase).IsAssignableFrom(field.FieldType))
                 field.SetValue(null, Activator.CreateInstance(field.FieldType));
-            else if (field.FieldType.IsValueType || value != null || !field.FieldType.IsGenericType)
+            else if (value is Array array)
+                field.SetValue(null, array.Clone());
+            else if (field.FieldType.IsValueType || value != null || !field.FieldType.IsGenericType || typeof(Delegate).IsAssignableFrom(field.FieldType))
                 field.SetValue(null, value);
         }
     }

@@ -76,7 +76,8 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public float volume = 1;
+        float v = 1;
+        public float volume { get => v; set => v = Mathf.Clamp01(value); }
         public bool loop;
         public bool isPlaying { get; private set; }
 

@@ -12,6 +12,7 @@ namespace Velvomex.Renrevel.Iso
 
 		public void AddSheep(Sheep sheep)
 		{
+			sheep.flock = this;
 			ActiveSheepList.Add(sheep);
 		}
 

@@ -122,7 +122,8 @@ namespace Velvomex.Renrevel.Game
 
 		/// <summary>
 		/// Reads the current level's count; reaching the goal wins the next trophy: it is saved in
-		/// the history, its notice flag is set, its notice added and its reward dialog queued.
+		/// the history, its notice flag is set, its notice added and its reward dialog queued. An
+		/// open table is refilled with the new count.
 		/// </summary>
 		public void UpdateSheepData()
 		{
@@ -137,6 +138,8 @@ namespace Velvomex.Renrevel.Game
 				TrophyNotificationModel nModel = GameController.SharedInstance.notificationController.AddTrophyNotification(trophy, woolLevel);
 				GameController.SharedInstance.infoController.AddToQueue(View.RewardTrophyCabnetView, nModel);
 			}
+			if (IsTrophyCabnetOpen)
+				trophyCabnetViewController.ReloadTabData();
 		}
 
 		#region Trophies

@@ -194,7 +194,7 @@ namespace Velvomex.Renrevel.Views
         private void LoadClaimedPieces()
         {
             int index = 0;
-            if (viralityPuzzleController.PuzzlePiecesClaimed > 1)
+            if (viralityPuzzleController.PuzzlePiecesClaimed > 0)
             {
                 // Activates the first PuzzlePiecesClaimed entries of piecesList in order.
                 for (index = 0; index < piecesList.Length; index++)
