@@ -206,6 +206,7 @@ public class Scene
         hud.interstitialAdIcon.SetActive(false);
         hud.interstitialTutorial.SetActive(false);
         hud.interstitialAdButton = hud.interstitialAdIcon.AddComponent<Button>();
+        hud.interstitialAdButton.onClick.AddListener(hud.OnInterstitialAdIconClicked);
         hud.tabViewController = hud.gameObject.AddComponent<TabViewController>();
         views.rewardViewController = Child("RewardView", canvas).AddComponent<RewardViewController>();
         Wire(views.rewardViewController);
