@@ -88,7 +88,6 @@ namespace Velvomex.Renrevel.Game
 
 		void Awake()
 		{
-			transform.position = Constants.TrophyCabnetModel;
 			trophyCabnetRewards = new Dictionary<int, TrophyCabnetData>();
 			for (int level = 1; level <= Constants.MaxWoolLevelCount; level++)
 			{
