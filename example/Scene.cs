@@ -24,7 +24,6 @@ using Velvomex.Renrevel.Virality;
 /// </summary>
 public class Scene
 {
-    public GameObject root;
     public GameController game;
     public TrainController train;
     public CartController cart;
@@ -37,14 +36,11 @@ public class Scene
     public GameObject[] dragonPrefabs;
     public ScrollRectSnapStatic carousel;
     public DragonAnimationController[] kennelPets;
-    public StarterPAckDragonAnimaController starterPackPet;
     public PositionAnimation cloud;
     public RotatePingPongAnimation windmill;
-    public RotationAroundAnimation sails;
     public LoadingAnimController loading;
     public UIScrollButtonAnimation scrollButton;
     public Animator eggAnimator;
-    public DragonEggSound eggSound;
     public MeshMerger mergedRocks;
     public DragCorrector dragCorrector;
 
@@ -73,9 +69,9 @@ public class Scene
     public static Scene Build()
     {
         var s = new Scene();
-        s.root = new GameObject("Scene");
-        s.root.SetActive(false);
-        var r = s.root.transform;
+        var root = new GameObject("Scene");
+        root.SetActive(false);
+        var r = root.transform;
 
         var gameObj = Child("GameController", r);
         var game = s.game = gameObj.AddComponent<GameController>();
@@ -111,7 +107,7 @@ public class Scene
         BuildViews(s, r);
         BuildSceneComponents(s, r);
 
-        s.root.SetActive(true);
+        root.SetActive(true);
         return s;
     }
 
@@ -289,15 +285,14 @@ public class Scene
             pet.scrollSnap = s.carousel;
         }
         var starter = Child("StarterPackPet", r);
-        s.starterPackPet = starter.AddComponent<StarterPAckDragonAnimaController>();
-        s.starterPackPet.anim = starter.AddComponent<Animator>();
+        starter.AddComponent<StarterPAckDragonAnimaController>().anim = starter.AddComponent<Animator>();
 
         s.cloud = Child("Cloud", r, new Vector3(0, 20, 0)).AddComponent<PositionAnimation>();
         s.windmill = Child("Windmill", r).AddComponent<RotatePingPongAnimation>();
         s.windmill.aroundX = false;
         s.windmill.aroundZ = true;
         s.windmill.angle = 20;
-        s.sails = Child("Sails", s.windmill.transform).AddComponent<RotationAroundAnimation>();
+        Child("Sails", s.windmill.transform).AddComponent<RotationAroundAnimation>();
 
         var loadingScreen = Child("LoadingScreen", r);
         s.loading = loadingScreen.AddComponent<LoadingAnimController>();
@@ -311,12 +306,8 @@ public class Scene
 
         var egg = Child("DragonEgg", r);
         s.eggAnimator = egg.AddComponent<Animator>();
-        s.eggSound = egg.AddComponent<DragonEggSound>();
-        var reset = ScriptableState<ResetAnimationState>();
-        reset.stateName = "dragonState";
-        reset.stateIndexOnEnter = 4;
-        reset.stateIndexOnExit = 0;
-        s.eggAnimator.AddBehaviour("Hatch", reset);
+        egg.AddComponent<DragonEggSound>();
+        s.eggAnimator.AddBehaviour("Hatch", new ResetAnimationState { stateName = "dragonState", stateIndexOnEnter = 4, stateIndexOnExit = 0 });
 
         var rocks = Child("Rocks", r);
         for (int i = 0; i < 2; i++)
@@ -332,8 +323,6 @@ public class Scene
         eventSystem.AddComponent<EventSystem>();
         s.dragCorrector = eventSystem.AddComponent<DragCorrector>();
     }
-
-    static T ScriptableState<T>() where T : StateMachineBehaviour, new() => new T();
 
     /// <summary>A unit cube: 8 corners, 12 triangles.</summary>
     public static Mesh Cube()

@@ -113,12 +113,11 @@ namespace UnityEngine
         [NonSerialized] internal bool active = true, asset;
         public Transform transform { get; private set; }
 
-        public GameObject(string name = "New Game Object", params Type[] components)
+        public GameObject(string name)
         {
             this.name = name;
             Engine.objects.Add(this);
             Add(typeof(Transform));
-            foreach (var t in components) AddComponent(t);
         }
 
         public bool activeSelf => active;
@@ -157,14 +156,15 @@ namespace UnityEngine
 
         public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
         public Component GetComponent(Type type) => components.FirstOrDefault(type.IsInstanceOfType);
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false) => Walk(includeInactive).OfType<T>().ToArray();
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) => Walk(includeInactive).Where(type.IsInstanceOfType).ToArray();
+        public T[] GetComponentsInChildren<T>() => Walk().OfType<T>().ToArray();
+        public Component[] GetComponentsInChildren(Type type) => Walk().Where(type.IsInstanceOfType).ToArray();
 
-        IEnumerable<Component> Walk(bool all)
+        /// Active objects only, as Unity's default.
+        IEnumerable<Component> Walk()
         {
-            if (!all && !activeInHierarchy) yield break;
+            if (!activeInHierarchy) yield break;
             foreach (var c in components.ToArray()) yield return c;
-            foreach (var ch in transform.children.ToArray()) foreach (var c in ch.gameObject.Walk(all)) yield return c;
+            foreach (var ch in transform.children.ToArray()) foreach (var c in ch.gameObject.Walk()) yield return c;
         }
     }
 
@@ -174,7 +174,7 @@ namespace UnityEngine
         public Transform transform => gameObject.transform;
         public override string name { get => gameObject.name; set => gameObject.name = value; }
         public T GetComponent<T>() => gameObject.GetComponent<T>();
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) => gameObject.GetComponentsInChildren(type, includeInactive);
+        public Component[] GetComponentsInChildren(Type type) => gameObject.GetComponentsInChildren(type);
     }
 
     public class Behaviour : Component
@@ -193,8 +193,7 @@ namespace UnityEngine
         public Coroutine StartCoroutine(IEnumerator routine)
         {
             if (!gameObject.activeInHierarchy) { Debug.LogError("Coroutine couldn't be started because the game object '" + name + "' is inactive!"); return null; }
-            var c = new Coroutine { owner = this };
-            c.stack.Push(routine);
+            var c = new Coroutine { owner = this, routine = routine };
             Engine.routines.Add(c);
             Engine.Advance(c);
             return c;
@@ -247,11 +246,10 @@ namespace UnityEngine
     public sealed class Coroutine : YieldInstruction
     {
         internal MonoBehaviour owner;
-        internal Stack<IEnumerator> stack = new();
+        internal IEnumerator routine;
         internal bool done;
         internal int frame;
         internal double until;
-        internal Coroutine wait;
     }
 
     public static class Time
@@ -314,7 +312,7 @@ namespace UnityEngine
             invokes.RemoveAll(v => v.t <= now + 1e-6);
             foreach (var v in due) if (v.b) v.b.Call(v.m);
             foreach (var c in routines.ToArray())
-                if (!c.done && frame > c.frame && now >= c.until - 1e-6 && (c.wait == null || c.wait.done)) Advance(c);
+                if (!c.done && frame > c.frame && now >= c.until - 1e-6) Advance(c);
             routines.RemoveAll(c => c.done);
             OnFrame?.Invoke();
             while (doomed.Count > 0) { var o = doomed[0]; doomed.RemoveAt(0); Object.DestroyImmediate(o); }
@@ -332,22 +330,16 @@ namespace UnityEngine
             foreach (var t in g.transform.children.ToArray()) Refresh(t.gameObject);
         }
 
+        /// Runs the routine to its next yield (null: next frame; WaitForSeconds: after that long).
         internal static void Advance(Coroutine c)
         {
-            while (!c.done)
-            {
-                var top = c.stack.Peek();
-                bool more;
-                try { more = top.MoveNext(); }
-                catch (Exception e) { Debug.LogError(e); c.done = true; return; }
-                if (c.done) return;
-                if (!more) { c.stack.Pop(); c.done = c.stack.Count == 0; continue; }
-                if (top.Current is IEnumerator inner) { c.stack.Push(inner); continue; }
-                c.frame = frame;
-                c.until = now + (top.Current is WaitForSeconds w ? w.s : 0);
-                c.wait = top.Current as Coroutine;
-                return;
-            }
+            bool more;
+            try { more = c.routine.MoveNext(); }
+            catch (Exception e) { Debug.LogError(e); c.done = true; return; }
+            if (c.done) return;
+            if (!more) { c.done = true; return; }
+            c.frame = frame;
+            c.until = now + (c.routine.Current is WaitForSeconds w ? w.s : 0);
         }
     }
 }

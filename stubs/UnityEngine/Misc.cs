@@ -23,7 +23,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) => Console.WriteLine(message);
-        public static void LogWarning(object message) => Console.WriteLine("[warning] " + message);
         public static void LogError(object message) => Console.WriteLine("[error] " + message);
     }
 
@@ -52,19 +51,16 @@ namespace UnityEngine
     /// TextAsset reads <base>/Resources/<path>.* (null when missing); art is a blank placeholder named after the path.
     public static class Resources
     {
-        public static T Load<T>(string path) where T : Object => (T)Load(path, typeof(T));
-
-        public static Object Load(string path, Type systemTypeInstance)
+        public static T Load<T>(string path) where T : Object
         {
             string name = path.Substring(path.LastIndexOf('/') + 1);
-            if (systemTypeInstance == typeof(TextAsset))
+            if (typeof(T) == typeof(TextAsset))
             {
                 string dir = Path.Combine(AppContext.BaseDirectory, "Resources", Path.GetDirectoryName(path));
                 string file = Directory.Exists(dir) ? Directory.GetFiles(dir, name + ".*").FirstOrDefault() : null;
-                return file == null ? null : new TextAsset { name = name, text = File.ReadAllText(file) };
+                return file == null ? null : (T)(Object)new TextAsset { name = name, text = File.ReadAllText(file) };
             }
-            if (systemTypeInstance == typeof(GameObject)) return Engine.Prefab(name);
-            var o = (Object)Activator.CreateInstance(systemTypeInstance);
+            var o = Activator.CreateInstance<T>();
             o.name = name;
             return o;
         }
@@ -79,10 +75,10 @@ namespace UnityEngine
         float v = 1;
         public float volume { get => v; set => v = Mathf.Clamp01(value); }
         public bool loop;
-        public bool isPlaying { get; private set; }
+        bool playing;
 
-        public void Play() { isPlaying = true; Print(clip, volume, loop); }
-        public void Stop() { if (isPlaying) Console.WriteLine("[audio] stop " + clip?.name); isPlaying = false; }
+        public void Play() { playing = true; Print(clip, volume, loop); }
+        public void Stop() { if (playing) Console.WriteLine("[audio] stop " + clip?.name); playing = false; }
         public void PlayOneShot(AudioClip clip, float volumeScale = 1) => Print(clip, volume * volumeScale, false);
         public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume = 1) => Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "[audio] play {0} vol {1:0.00} at {2}", clip?.name, volume, position));
         static void Print(AudioClip c, float v, bool l) => Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "[audio] play {0} vol {1:0.00}{2}", c?.name, v, l ? " loop" : ""));
@@ -110,9 +106,6 @@ namespace UnityEngine
     public class MeshRenderer : Renderer { }
     public class SkinnedMeshRenderer : Renderer { public Mesh sharedMesh; public Transform[] bones; }
 
-    public class ParticleSystem : Component
-    {
-        public bool isPlaying { get; private set; }
-        public void Play() => isPlaying = true;
-    }
+    /// Particles have no output here.
+    public class ParticleSystem : Component { public void Play() { } }
 }

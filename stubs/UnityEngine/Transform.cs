@@ -18,7 +18,6 @@ namespace UnityEngine
         public Vector3 position { get => p ? p.TransformPoint(lp) : lp; set => lp = p ? p.InverseTransformPoint(value) : value; }
         public Quaternion rotation { get => p ? p.rotation * lr : lr; set => lr = p ? Quaternion.Inverse(p.rotation) * value : value; }
         public Vector3 lossyScale => p ? Vector3.Scale(p.lossyScale, ls) : ls;
-        public Transform parent { get => p; set => SetParent(value); }
         public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
 
@@ -50,6 +49,6 @@ namespace UnityEngine
 
     public struct Rect
     {
-        public float x, y, width, height;
+        public float width, height;
     }
 }

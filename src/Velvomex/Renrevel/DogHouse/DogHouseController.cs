@@ -16,8 +16,6 @@ namespace Velvomex.Renrevel
         /// </summary>
         public static int[] DogCosts = { 10, 20, 30, 40, 50, 60, 75, 90, 100, 120, 140, 160, 180, 200, 250, 150 };
 
-        public bool isInFocus;
-
         public bool IsAnyDogPurchased
         {
             get
@@ -37,26 +35,17 @@ namespace Velvomex.Renrevel
 
         /// <summary>
         /// Pays the dog's cost from the golden wool balance, unless isFree; refused (false) when
-        /// the balance is short. A dog already owned is not paid again. selectDog makes it the
-        /// dog in use.
+        /// the balance is short.
         /// </summary>
         public bool PurchaseDog(int index, bool selectDog, bool isFree)
         {
-            if (!DatabaseManager.GetBool(Constants.DogPurchased + index, false))
+            if (!isFree)
             {
                 float balance = DatabaseManager.GetFloat(Constants.GoldenWool, 0);
-                if (!isFree)
-                {
-                    if (balance < DogCosts[index]) return false;
-                    DatabaseManager.SetFloat(Constants.GoldenWool, balance - DogCosts[index]);
-                }
-                DatabaseManager.SetBool(Constants.DogPurchased + index, true);
+                if (balance < DogCosts[index]) return false;
+                DatabaseManager.SetFloat(Constants.GoldenWool, balance - DogCosts[index]);
             }
-
-            if (selectDog)
-            {
-                DatabaseManager.SetInt(Constants.DogSelected, index);
-            }
+            DatabaseManager.SetBool(Constants.DogPurchased + index, true);
             return true;
         }
 
@@ -65,7 +54,6 @@ namespace Velvomex.Renrevel
         /// </summary>
         public void GetInFocusAndOpenView()
         {
-            isInFocus = true;
             Debug.Log("Dragon den in focus");
             GameController.SharedInstance.viewController.hudPanelViewController.tabViewController.OpenSubTab(HudView.DogHouseView, HUDTabButtons.Build, null);
         }

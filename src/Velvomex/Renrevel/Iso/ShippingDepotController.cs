@@ -21,7 +21,6 @@ namespace Velvomex.Renrevel.Iso
 					int fleetSize = DatabaseManager.GetInt (Constants.FleetSizeKey, 1);
 					for (int id = 1; id <= fleetSize; id++) {
 						VehicleModel vehicle = new VehicleModel ();
-						vehicle.id = id;
 						vehicle.level = DatabaseManager.GetInt (string.Format (Constants.VehicleLevel, id), 1);
 						vehicleDict.Add (id, vehicle);
 					}

@@ -12,7 +12,6 @@ namespace Velvomex.Renrevel
     {
         public GameObject currentSubTabObject;
         public HudView currentSubTab;
-        public HUDTabButtons currentTab;
 
         /// <summary>
         /// Opens the panel of view under tab; a panel holding a BaseView gets viewObject through
@@ -23,7 +22,6 @@ namespace Velvomex.Renrevel
             CloseTabPanel();
 
             currentSubTab = view;
-            currentTab = tab;
             currentSubTabObject = GameController.SharedInstance.viewController.newHudViewsController.GetViewObjectFor(view);
             currentSubTabObject.SetActive(true);
 
