@@ -148,7 +148,7 @@ namespace Velvomex.Renrevel.Game
 		/// </summary>
 		public int LevelTrophy(int woolLevel)
 		{
-			Dictionary<string, string> history = Utility.CustomStringtoDictionary(DatabaseManager.GetString(Constants.ServerKeyTrophyCabnet, Constants.serverKeyDefaultValue));
+			Dictionary<string, string> history = TrophyHistory();
 			string won;
 			return history.TryGetValue(Constants.ServerKeyIndex + woolLevel, out won) ? int.Parse(won) : 0;
 		}
@@ -212,9 +212,14 @@ namespace Velvomex.Renrevel.Game
 			return Constants.ServerKeyIndex + woolLevel + Constants.TrophyName + trophy;
 		}
 
+		Dictionary<string, string> TrophyHistory()
+		{
+			return Utility.CustomStringtoDictionary(DatabaseManager.GetString(Constants.ServerKeyTrophyCabnet, Constants.serverKeyDefaultValue));
+		}
+
 		void SaveTrophyHistory(int woolLevel, int trophiesWon)
 		{
-			Dictionary<string, string> history = Utility.CustomStringtoDictionary(DatabaseManager.GetString(Constants.ServerKeyTrophyCabnet, Constants.serverKeyDefaultValue));
+			Dictionary<string, string> history = TrophyHistory();
 			string key = Constants.ServerKeyIndex + woolLevel;
 			string won;
 			if (history.TryGetValue(key, out won) && int.Parse(won) >= trophiesWon)
