@@ -129,8 +129,10 @@ public class CartController:MonoBehaviour
 
 	public void Reset ()
 	{
-		// Initialize does not touch cartState, so Reset sets Resting first to stop motion.
+		// Initialize does not touch cartState, so Reset sets Resting first to stop motion, and
+		// stops the pending waits so none of them sets the cart moving again.
 		cartState = ForkLifterState.Resting;
+		StopAllCoroutines ();
 		Initialize ();
 	}
 }

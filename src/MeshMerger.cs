@@ -88,6 +88,6 @@ public class MeshMerger : MonoBehaviour {
 		SkinnedMeshRenderer renderer = gameObject.AddComponent(typeof(SkinnedMeshRenderer)) as SkinnedMeshRenderer;
 		renderer.sharedMesh = mesh;
 		renderer.bones = bones;
-		GetComponent<Renderer>().material = material;
+		renderer.material = material;
 	}
 }

@@ -128,10 +128,26 @@ public class ComponentTests
     }
 
     [Fact]
-    public void A420DpiScreenGivesADragThresholdOf12()
+    public void AMergingObjectWithAMeshOfItsOwnGivesItsMaterialToTheMergedRenderer()
     {
-        var scene = World.Start(() => Screen.dpi = 420);
+        World.Start();
+        var rock = new GameObject("Rock");
+        rock.AddComponent<MeshFilter>().mesh = Scene.Cube();
+        var material = rock.AddComponent<MeshRenderer>().material = new Material { name = "Rock" };
+        rock.AddComponent<MeshMerger>().meshFilters = new MeshFilter[0];
 
-        Assert.Equal(12, scene.dragCorrector.GetComponent<EventSystem>().pixelDragThreshold);
+        Engine.Step();
+
+        Assert.Same(material, rock.GetComponent<SkinnedMeshRenderer>().material);
+    }
+
+    [Theory]
+    [InlineData(420, 12)]
+    [InlineData(0, 6)]
+    public void TheDragThresholdScalesWithTheScreenDpiAndAnUnknownDpiGivesTheBase(float dpi, int threshold)
+    {
+        var scene = World.Start(() => Screen.dpi = dpi);
+
+        Assert.Equal(threshold, scene.dragCorrector.GetComponent<EventSystem>().pixelDragThreshold);
     }
 }

@@ -63,6 +63,20 @@ public class IsoTests
     }
 
     [Fact]
+    public void AResetCartWaitsAtTheMineAfreshWithoutItsOldWait()
+    {
+        var c = World.Start().cart;
+        var mine = c.startPoint.position;
+        for (int i = 0; i < 4; i++)
+        {
+            Engine.Run(0.9f);
+            Assert.Equal(mine, c.cart.position);
+            c.Reset();
+        }
+        RunUntil(() => c.cart.position != mine, 3.1f);
+    }
+
+    [Fact]
     public void InTheTutorialTheCartRunsFasterAndTellsTheTutorialAtTheDepot()
     {
         var s = World.Start(() => PlayerPrefs.SetInt(Constants.TutorialCompletedKey, 0));
@@ -102,6 +116,15 @@ public class IsoTests
     }
 
     [Fact]
+    public void EachTrainCarStandsAtTheHingeOfThePartBeforeIt()
+    {
+        var t = World.Start().train;
+        RunUntil(() => t.isTrainInScene, 30);
+        for (int i = 1; i < t.trainPartsDict.Count; i++)
+            Assert.Equal(t.trainPartsDict[i - 1].GetComponent<TrainJoints>().hingedJoined.transform.position, t.trainPartsDict[i].transform.position);
+    }
+
+    [Fact]
     public void VansQueuedBehindTheTrainBringTheirRewardAndNews()
     {
         var s = World.Start();
@@ -121,6 +144,25 @@ public class IsoTests
 
         RunUntil(() => notices.Count > 0, 60);
         Assert.Equal((NotificationType.NewsNotification, 7), (notices[0].notificationType, notices[0].id));
+    }
+
+    [Fact]
+    public void AResetDropsTheQueuedVanWithItsRewardAndTheOldTrainWait()
+    {
+        var t = World.Start().train;
+        RunUntil(() => t.isTrainInScene, 30);
+        t.AddDeliveryVehicle(RewardType.GoldenWool, 50);
+        t.Reset();
+        Engine.Run(1);
+        t.Reset();
+        t.AddDeliveryVehicle(RewardType.GoldenWool, 30);
+        RunUntil(() => PlayerPrefs.GetFloat(Constants.GoldenWool) != 200, 45);
+        Assert.Equal(230, PlayerPrefs.GetFloat(Constants.GoldenWool));
+
+        RunUntil(() => t.isTrainInScene, 31);
+        RunUntil(() => !t.isTrainInScene, 70);
+        Engine.Run(14.9f);
+        Assert.False(t.isTrainInScene);
     }
 
     [Fact]

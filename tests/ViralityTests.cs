@@ -49,6 +49,20 @@ public class ViralityTests
         Assert.Single(Notices(NotificationType.ViralityOnBoardingNotification));
     }
 
+    [Fact]
+    public void AStateResetRestartsTheProgressWaitInsteadOfAddingASecondOne()
+    {
+        Start(seen: false, save: () => PlayerPrefs.SetFloat(Constants.MissionPercentageKey, 59.9f));
+        Engine.Run(10.5f);
+        V.ResetState();
+        PlayerPrefs.SetFloat(Constants.MissionPercentageKey, 60);
+
+        Engine.Run(9.8f);
+        Assert.Empty(Notices(NotificationType.ViralityOnBoardingNotification));
+        Engine.Run(0.4f);
+        Assert.Single(Notices(NotificationType.ViralityOnBoardingNotification));
+    }
+
     [Theory]
     [InlineData(true, HudView.ViralityPuzzleView)]
     [InlineData(false, HudView.DogHouseView)]
@@ -167,6 +181,21 @@ public class ViralityTests
 
         Assert.Equal(Enumerable.Range(0, 10).Select(i => "f" + i), FacebookController.InvitedIDs);
         Assert.DoesNotContain(V.facebookFrindsDict.Values, f => f.isFriendSelected);
+    }
+
+    [Fact]
+    public void ANewListOfFriendsPlayingRefillsTheirOpenTable()
+    {
+        var s = Start(save: () => Friends(FacebookController.PlayingFriends, 2, "p"));
+        var puzzle = OpenPuzzle(s);
+        puzzle.FacebookLoginClicked();
+        puzzle.FindMorePiecesClicked();
+        puzzle.PlayingFriendsTabClicked();
+
+        Friends(FacebookController.PlayingFriends, 3, "q");
+        FacebookController.Instance.LogIn();
+
+        Assert.Equal(5, puzzle.playingFriendsTableView.gameObject.GetComponentsInChildren<FacebookFriendItemRefs>().Length);
     }
 
     [Fact]

@@ -199,11 +199,13 @@ namespace UnityEngine
             return c;
         }
 
-        public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
+        /// As in Unity, only a routine that this behaviour started is stopped.
+        public void StopCoroutine(Coroutine routine) { if (routine != null && ReferenceEquals(routine.owner, this)) routine.done = true; }
         public void StopAllCoroutines() { foreach (var c in Engine.routines) if (ReferenceEquals(c.owner, this)) c.done = true; }
 
         /// Calls the named method (private too) after the given simulated seconds.
         public void Invoke(string methodName, float time) => Engine.invokes.Add((this, methodName, Engine.now + time));
+        public void CancelInvoke(string methodName) => Engine.invokes.RemoveAll(v => ReferenceEquals(v.b, this) && v.m == methodName);
 
         internal void Sync()
         {

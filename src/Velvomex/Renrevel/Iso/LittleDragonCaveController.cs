@@ -42,7 +42,9 @@ namespace Velvomex.Renrevel.Iso
                 else
                 {
                     // Outside the tutorial the first pet appears after a three-second delay; the
-                    // method is named as a string for Invoke.
+                    // method is named as a string for Invoke. A second request within the delay
+                    // replaces the first, so one pet spawns.
+                    CancelInvoke("StartDragon");
                     Invoke("StartDragon", 3);
                 }
 

@@ -276,7 +276,6 @@ namespace Velvomex.Renrevel.Iso
 				if(count < trainPartsDict.Count){
 					trainPartsDict[count].transform.position = trainJointsRef.hingedJoined.transform.position;
 					trainPartsDict[count].transform.rotation = trainStartPoint.transform.rotation;
-					trainPartsDict[count].transform.position = trainPartsDict[count].GetComponent<TrainJoints>().hingedJoined.transform.position;
 				}
 			}
 		}
@@ -709,6 +708,11 @@ namespace Velvomex.Renrevel.Iso
 			vanCurrentWayPoint = 0;
 			vanCrossWayPoint = false;
 			trainCrossWayPoint = false;
+			// The pending spawn and platform waits and the queued vans' rewards and news ids go with
+			// the old vehicle queue, which Initialize replaces.
+			StopAllCoroutines();
+			deliveryVanRewardList = null;
+			newsIdList = null;
 			SoundController.StopTrainSound();
 			foreach (KeyValuePair<int, GameObject> item in trainPartsDict) {
 				// The engine at key 0 is a scene object and is kept; Initialize then rebuilds the

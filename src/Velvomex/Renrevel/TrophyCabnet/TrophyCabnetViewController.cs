@@ -51,7 +51,7 @@ namespace Velvomex.Renrevel.TrophyCabnet
 
                     trophyCabnetRefs = trophyCabnetGameObect.GetComponent<TrophyCabnetRefs>();
 
-                    trophyCabnetDict = trophyCabnetController.trophyCabnetRewards;
+                    this.trophyCabnetDict = trophyCabnetController.trophyCabnetRewards;
 
                 }
 
@@ -124,7 +124,7 @@ namespace Velvomex.Renrevel.TrophyCabnet
         public void InitializeWoolImages()
         {
 
-            for (int i = 1; i < trophyCabnetDict.Count - 1; i++)
+            for (int i = 1; i <= trophyCabnetDict.Count; i++)
             {
 
                 int levelTrophy = trophyCabnetController.GetLevelTrophies(i);

@@ -10,8 +10,8 @@ namespace Velvomex.Renrevel.UI{
         void Start()
         {
             // Integer math: multiply before dividing, e.g. 6*420/210 = 12; dividing first would
-            // truncate to zero.
-            dragTH = baseTH * (int)Screen.dpi / basePPI;
+            // truncate to zero. An unknown dpi (0) counts as basePPI, giving baseTH.
+            dragTH = baseTH * (Screen.dpi > 0 ? (int)Screen.dpi : basePPI) / basePPI;
 
             EventSystem eventSys = GetComponent<EventSystem>();
             // Threshold applies only when this object also has the EventSystem.

@@ -35,7 +35,7 @@ namespace Velvomex.Renrevel.Utils
 
         public static Color commonResearchButtonActiveColor = new Color(0, 82f / 255f, 54f / 255f);
 
-        public static Color epicResearchButtonActiveColor = new Color(182f, 182f, 182f);
+        public static Color epicResearchButtonActiveColor = new Color(182f / 255f, 182f / 255f, 182f / 255f);
 
         /// <summary>
         /// A four-entry palette, indexed 0 to 3.

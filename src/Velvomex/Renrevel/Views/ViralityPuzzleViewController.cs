@@ -351,6 +351,9 @@ namespace Velvomex.Renrevel.Views
 
         private void MapPlayingFriendsData()
         {
+            // The map builder returns early while the map exists, so it is cleared here to pick up
+            // the current friends playing.
+            playingFriendsRowToIDDict = null;
             MapPlayingFriendsRowToIDDict();
             if (!isInvitableTabSelected)
             {

@@ -164,7 +164,7 @@ namespace Velvomex.Renrevel.Virality {
                 if (DatabaseManager.GetBool("IsAlreadyNotifyForCurrentLevel", false) == false) {
                     if (levelProgressionPercentageCoroutine != null)
                     {
-                        StopCoroutine(levelProgressionPercentageCoroutine);
+                        GameController.SharedInstance.isoController.isoRef.coroutineRunner.StopCoroutine(levelProgressionPercentageCoroutine);
                     }
                     levelProgressionPercentageCoroutine = GameController.SharedInstance.isoController.isoRef.coroutineRunner.StartCoroutine(CheckLevelProgressionPercentageCoroutine(coroutineDelay));
                 }
@@ -197,7 +197,7 @@ namespace Velvomex.Renrevel.Virality {
         {
             if (levelProgressionPercentageCoroutine != null)
             {
-                StopCoroutine(levelProgressionPercentageCoroutine);
+                GameController.SharedInstance.isoController.isoRef.coroutineRunner.StopCoroutine(levelProgressionPercentageCoroutine);
             }
 
             // Both flags are set before the event. The first stops further polling on this level,
