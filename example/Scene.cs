@@ -209,7 +209,7 @@ public class Scene
 
         views.viewPrefabs = new BaseView[Enum.GetValues(typeof(View)).Length];
         views.viewPrefabs[(int)View.InternetWarningView] = ViewPrefab<BaseView>("InternetWarningView");
-        views.viewPrefabs[(int)View.RewardTrophyCabnetView] = ViewPrefab<rewardTrophyCabnetView>("RewardTrophyCabnetView");
+        views.viewPrefabs[(int)View.RewardTrophyCabnetView] = ViewPrefab<RewardTrophyCabnetView>("RewardTrophyCabnetView");
         var notices = views.notificationViewPrefabs = new BaseView[Enum.GetValues(typeof(NotificationViewType)).Length];
         notices[(int)NotificationViewType.DragonDenNotificationView] = ViewPrefab<DragonDenNotificatioView>("DragonDenNotificationView");
         notices[(int)NotificationViewType.PermitShopNotificationView] = ViewPrefab<PermitShopNotificatioView>("PermitShopNotificationView");

@@ -43,7 +43,7 @@ public class CartController:MonoBehaviour
 			speed *= 1.3f;
 			cartState = ForkLifterState.TowardsShipping;
 		} else {
-			CardReachedBackToMine ();
+			CartReachedBackToMine ();
 		}
 	}
 
@@ -84,7 +84,7 @@ public class CartController:MonoBehaviour
 			}
 			else {
 				cartState = ForkLifterState.Resting;
-				CardReachedBackToMine ();
+				CartReachedBackToMine ();
 			}
 		}
 		cart.position = newPosition;
@@ -108,7 +108,7 @@ public class CartController:MonoBehaviour
 		cartState = ForkLifterState.BackToHouse;
 	}
 
-	private void CardReachedBackToMine ()
+	private void CartReachedBackToMine ()
 	{
 		speed = speedFactor;
 		diamonds.SetActive (true);

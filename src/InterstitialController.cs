@@ -134,7 +134,7 @@ public class InterstitialController : MonoBehaviour
                 // hides it when it ends.
                 if(!isAdRewardRunning)
                 {
-                    HudRewardedAdIconFromHud();
+                    HideRewardedAdIconFromHud();
                 }
 
                 if (isForcedAdShowing)
@@ -166,7 +166,7 @@ public class InterstitialController : MonoBehaviour
             }
             else
             {
-                HudRewardedAdIconFromHud();
+                HideRewardedAdIconFromHud();
                 StartAdAvailableCoroutine();
             }
         }
@@ -268,7 +268,7 @@ public class InterstitialController : MonoBehaviour
 
         isAdRewardRunning = false;
 
-        HudRewardedAdIconFromHud();
+        HideRewardedAdIconFromHud();
         // A multiplier of 1 ends the reward.
         EventManager.DoInterstitialReward(1);
 
@@ -336,7 +336,7 @@ public class InterstitialController : MonoBehaviour
         GameController.SharedInstance.viewController.hudPanelViewController.ShowInterstitialAdNotification(rewardedAdMultiplier, multiplierDuration);
     }
 
-    private void HudRewardedAdIconFromHud()
+    private void HideRewardedAdIconFromHud()
     {
         GameController.SharedInstance.viewController.hudPanelViewController.HideInterstitialAdNotification();
     }

@@ -41,7 +41,7 @@ public class MapNotificationsController
         // Buying any permit suppresses this alert even if the shop screen was never shown.
         if (missionId >= 4 && !permitShopOpened && !GameController.SharedInstance.permitShopController.BoughtAnyPermit)
         {
-            GameController.SharedInstance.notificationController.HandlePermiShopNotification();
+            GameController.SharedInstance.notificationController.HandlePermitShopNotification();
         }
     }
 

@@ -18,7 +18,7 @@ public class TrophyTests
         return scene;
     }
 
-    static rewardTrophyCabnetView Dialog(Scene scene) => (rewardTrophyCabnetView)scene.views.openViews.Single();
+    static RewardTrophyCabnetView Dialog(Scene scene) => (RewardTrophyCabnetView)scene.views.openViews.Single();
 
     [Fact]
     public void TheTableShowsEachLevelsNextRewardAndTheCurrentProgress()

@@ -180,7 +180,7 @@ public class ViralityTests
         puzzle.SendInvitationClicked();
 
         Assert.Equal(Enumerable.Range(0, 10).Select(i => "f" + i), FacebookController.InvitedIDs);
-        Assert.DoesNotContain(V.facebookFrindsDict.Values, f => f.isFriendSelected);
+        Assert.DoesNotContain(V.facebookFriendsDict.Values, f => f.isFriendSelected);
     }
 
     [Fact]

@@ -86,7 +86,7 @@ namespace Velvomex.Renrevel.Iso
         bool isDragonTakeOff; //Is dragon trying to take off from the ground
         bool isTakingOff; //Check if dragon is taking off with to the sky
         bool pauseMoving; //Pause little dragon movement
-        bool disableTragonTap; //Disable little dragon tap
+        bool disableDragonTap; //Disable little dragon tap
         bool animationIsRunning;
         Coroutine dragonStateMachineCoroutine; //Little dragon state machine
         Coroutine checkMinerCoroutine; //Little dragon miner chase coroutine
@@ -136,7 +136,7 @@ namespace Velvomex.Renrevel.Iso
             isDragonTakeOff = false;
             isTakingOff = false;
             pauseMoving = false; //Pause little dragon movement temporarily
-            disableTragonTap = false; //Disable little dragon tap temporarily
+            disableDragonTap = false; //Disable little dragon tap temporarily
             animationIsRunning = false; //Dragon special idle animation while tap
 
             dragonSpeed = dragonWalkSpeed;
@@ -214,7 +214,7 @@ namespace Velvomex.Renrevel.Iso
 
             dragonAnimator.speed = 1f;
             isStartChasing = false;
-            disableTragonTap = true;
+            disableDragonTap = true;
             pauseMoving = false;
             followMinerRotation = false;
 
@@ -358,7 +358,7 @@ namespace Velvomex.Renrevel.Iso
                     isStartChasing = true;
 
                     // Dragon can not sleap when chasing miner
-                    disableTragonTap = true;
+                    disableDragonTap = true;
                     miner = GetMinerObject();
 
                     StartChasing();
@@ -367,10 +367,10 @@ namespace Velvomex.Renrevel.Iso
                 {
                     isStartChasing = true;
                     // Dragon can not sleap when chasing miner
-                    disableTragonTap = true;
+                    disableDragonTap = true;
                     miner = GetMinerObject();
 
-                    ResetStateBeforeChansing();
+                    ResetStateBeforeChasing();
                 }
             }
         }
@@ -416,7 +416,7 @@ namespace Velvomex.Renrevel.Iso
         /// Ends the current state within about a second, so the next DragonStateChanger pass picks
         /// TakeOff because isStartChasing is set. A dragon already taking off is left alone.
         /// </summary>
-        private void ResetStateBeforeChansing()
+        private void ResetStateBeforeChasing()
         {
             if(dragonState != DragonState.TakeOff)
             {
@@ -438,7 +438,7 @@ namespace Velvomex.Renrevel.Iso
             isStartChasing = false; //Reset isStartChasing
 
             pauseMoving = false; //Reset pauseMoving
-            disableTragonTap = false; //Reset disableTragonTap
+            disableDragonTap = false; //Reset disableDragonTap
             followMinerRotation = false; //Reset followMinerRotation
             dragonAnimator.speed = 1f;
 
@@ -728,9 +728,8 @@ namespace Velvomex.Renrevel.Iso
             }
             else if (dragonState == DragonState.WanderWalk)
             {
-                // Holds the number of walk areas to choose from; a landing dragon uses only the
-                // first 3.
-                int sheepCount = 0;
+                // A landing dragon chooses among the first 3 walk areas only.
+                int walkAreaCount = 0;
                 if (isDragonOnGround)
                 {
                     isDragonLanding = false;
@@ -738,15 +737,15 @@ namespace Velvomex.Renrevel.Iso
                     // A chase asked for while landing starts once the dragon touches down.
                     if (isStartChasing) //If start chase reset state
                     {
-                        ResetStateBeforeChansing();
+                        ResetStateBeforeChasing();
                         return;
                     }
 
                     // Taps stay blocked for 2 seconds after landing before they are allowed again.
-                    if (disableTragonTap) //If disableTragon then enable
+                    if (disableDragonTap) //If disableDragonTap then enable
                         StartCoroutine(DisableDragonTapForTime(2f));
 
-                    sheepCount = dragonPositions.walkCenterPosition.Length;
+                    walkAreaCount = dragonPositions.walkCenterPosition.Length;
 
                     //Walk slowlier on ground
                     dragonSpeed = dragonWalkSpeed;
@@ -758,9 +757,9 @@ namespace Velvomex.Renrevel.Iso
                 else
                 {
                     isDragonLanding = true;
-                    sheepCount = 3;
+                    walkAreaCount = 3;
                     //TakeOff/Landing can not change until touch the ground
-                    disableTragonTap = true;
+                    disableDragonTap = true;
 
                     // Little dragon landing in it's movement
                     dragonSpeed = dragonFlySpeed*1.3f;
@@ -782,7 +781,7 @@ namespace Velvomex.Renrevel.Iso
                 if(random != 0) //Sometimes little dragon can not take path that away from his target
                 {
                     if (walkAreaIndex == selectedWalkArea)
-                        selectedWalkArea = Random.Range(0, sheepCount);
+                        selectedWalkArea = Random.Range(0, walkAreaCount);
 
                     if (walkAreaIndex > selectedWalkArea)
                         --walkAreaIndex;
@@ -917,7 +916,7 @@ namespace Velvomex.Renrevel.Iso
         /// </summary>
         public void LittleDragonTap() {
             // Dragon's tap ability can be blocked 
-            if (!disableTragonTap && !animationIsRunning)
+            if (!disableDragonTap && !animationIsRunning)
             {
                 SoundController.PlayDogBarkSound(transform.position);
 
@@ -966,7 +965,7 @@ namespace Velvomex.Renrevel.Iso
 
         IEnumerator DisableDragonTapForTime(float time){
             yield return new WaitForSeconds(time);
-            disableTragonTap = false;
+            disableDragonTap = false;
         }
 
         #endregion

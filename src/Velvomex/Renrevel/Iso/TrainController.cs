@@ -84,7 +84,7 @@ namespace Velvomex.Renrevel.Iso
 		
 		bool isDeliveryVanInScene;
 		
-		bool isNewVanInScene;
+		bool isNewsVanInScene;
 		
 		bool vanCrossWayPoint;
 		
@@ -332,7 +332,7 @@ namespace Velvomex.Renrevel.Iso
         void Update(){
 			if(isTrainInScene){//if train in scene the method called every frame
 				TrainMovement();
-			}else if(isDeliveryVanInScene || isNewVanInScene){//if deliveryvan or van in  scene the mthod call every frame
+			}else if(isDeliveryVanInScene || isNewsVanInScene){//if deliveryvan or van in  scene the mthod call every frame
 				DeliveryAndNewsVanMovement();
 			}
 		}
@@ -571,7 +571,7 @@ namespace Velvomex.Renrevel.Iso
 			deliveryVan.transform.position = trainStartPoint.position;
 			deliveryVan.transform.rotation = trainStartPoint.rotation;
 			isDeliveryVanInScene = true;
-			isNewVanInScene = false;
+			isNewsVanInScene = false;
 			StartMoving();
 		}
 
@@ -585,7 +585,7 @@ namespace Velvomex.Renrevel.Iso
 			newsIdList.RemoveAt(0);
 			newsVan.transform.position = trainStartPoint.position;
 			newsVan.transform.rotation = trainStartPoint.rotation;
-			isNewVanInScene = true;
+			isNewsVanInScene = true;
 			isDeliveryVanInScene = false;
 			StartMoving();
 		}
@@ -599,7 +599,7 @@ namespace Velvomex.Renrevel.Iso
 			trainStoped = true;
 			speedFactor = 0;
 			isDeliveryVanInScene = false;
-			isNewVanInScene = false;
+			isNewsVanInScene = false;
 			vanCrossWayPoint = false;
 			// Resets the shared waypoint index so the next van starts at the first waypoint.
 			vanCurrentWayPoint = 0;
@@ -617,7 +617,7 @@ namespace Velvomex.Renrevel.Iso
 			speedFactor = 0;
 			if(isDeliveryVanInScene){
 				deliveryVan.GetComponent<DeliveryVehicleController>().DoStayStartAction();
-			}else if(isNewVanInScene){
+			}else if(isNewsVanInScene){
 				newsVan.GetComponent<NewsVehicleController>().DoStayStartAction();
 			}
 			StartCoroutine(StartVanCoroutine(1));
@@ -701,7 +701,7 @@ namespace Velvomex.Renrevel.Iso
 		
 		public void Reset(){
 			isTrainInScene = false;
-			isNewVanInScene = false;
+			isNewsVanInScene = false;
 			isDeliveryVanInScene = false;
 			trainStoped = true;
 			speedFactor = 0;

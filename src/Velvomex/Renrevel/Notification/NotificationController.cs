@@ -35,7 +35,7 @@ namespace Velvomex.Renrevel.Notification
             AddOnce(new GeneralNotificationModel(NotificationType.DragonDenNotification));
         }
 
-        public void HandlePermiShopNotification()
+        public void HandlePermitShopNotification()
         {
             AddOnce(new GeneralNotificationModel(NotificationType.PermitShopNotification));
         }

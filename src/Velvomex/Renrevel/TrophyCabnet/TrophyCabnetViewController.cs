@@ -20,7 +20,7 @@ namespace Velvomex.Renrevel.TrophyCabnet
 
         private Dictionary<int, TrophyCabnetData> trophyCabnetDict;
 
-        private GameObject trophyCabnetGameObect;
+        private GameObject trophyCabnetGameObject;
 
         private TrophyCabnetRefs trophyCabnetRefs;
 
@@ -28,7 +28,7 @@ namespace Velvomex.Renrevel.TrophyCabnet
 
         private Transform currentRow;
 
-        private LevelProgressionController maxSceneWool;
+        private LevelProgressionController levelProgressionController;
         private bool firstCall;
 
         /// <summary>
@@ -37,9 +37,9 @@ namespace Velvomex.Renrevel.TrophyCabnet
         public void OpenHudUI(Dictionary<int, TrophyCabnetData> trophyCabnetDict)
         {
 
-            trophyCabnetGameObect = GameController.SharedInstance.viewController.newHudViewsController.GetViewObjectFor(HudView.TrophyCabnet);
+            trophyCabnetGameObject = GameController.SharedInstance.viewController.newHudViewsController.GetViewObjectFor(HudView.TrophyCabnet);
 
-            if (trophyCabnetGameObect != null && GameController.SharedInstance.isoController.trophyCabnet != null)
+            if (trophyCabnetGameObject != null && GameController.SharedInstance.isoController.trophyCabnet != null)
             {
                 this.trophyCabnetDict = trophyCabnetDict;
 
@@ -49,7 +49,7 @@ namespace Velvomex.Renrevel.TrophyCabnet
                 {
                     trophyCabnetController = GameController.SharedInstance.isoController.trophyCabnet;
 
-                    trophyCabnetRefs = trophyCabnetGameObect.GetComponent<TrophyCabnetRefs>();
+                    trophyCabnetRefs = trophyCabnetGameObject.GetComponent<TrophyCabnetRefs>();
 
                     this.trophyCabnetDict = trophyCabnetController.trophyCabnetRewards;
 
@@ -72,7 +72,7 @@ namespace Velvomex.Renrevel.TrophyCabnet
                 trophyCabnetController.IsTrophyCabnetOpen = true;
 
 
-                // Initialize must run before the reload because building cells reads maxSceneWool,
+                // Initialize must run before the reload because building cells reads levelProgressionController,
                 // which Initialize assigns.
                 Initialize();
 
@@ -105,7 +105,7 @@ namespace Velvomex.Renrevel.TrophyCabnet
 
         void Initialize()
         {
-            maxSceneWool = GameController.SharedInstance.levelProgressionController;
+            levelProgressionController = GameController.SharedInstance.levelProgressionController;
 
             trophyCabnetRefs.HeadingText.text = Language.Instance.GetText(LanguageConstants.TrophyPanelHeading);
 
@@ -133,7 +133,7 @@ namespace Velvomex.Renrevel.TrophyCabnet
                 {
                     trophyCabnetRefs.WoolImages[i - 1].color = new Color(255, 255, 255, 255);
                 }
-                else if (maxSceneWool.IsDiscovered(i))
+                else if (levelProgressionController.IsDiscovered(i))
                 {
                     trophyCabnetRefs.WoolImages[i - 1].color = new Color32(255, 255, 255, 76);
                 }
@@ -209,7 +209,7 @@ namespace Velvomex.Renrevel.TrophyCabnet
 
             cell.woolLevel.sprite = Utility.GetSpriteForLevel(UIIconsData.Instance.woolLevelSprites, row -1);
 
-            if (maxSceneWool.IsDiscovered(row))
+            if (levelProgressionController.IsDiscovered(row))
             {
                 cell.woolname.text = name.ToUpper();
             }
@@ -351,7 +351,7 @@ namespace Velvomex.Renrevel.TrophyCabnet
 
             // The overlay is hidden when the level is discovered, has saved progress or a trophy,
             // or is at or below WoolLevel.
-            if (maxSceneWool.IsDiscovered(row) || isWoolDiscovered || maxSceneWool.WoolLevel >= row)
+            if (levelProgressionController.IsDiscovered(row) || isWoolDiscovered || levelProgressionController.WoolLevel >= row)
             {
                 cell.woolLevelOverlay.SetActive(false);
             }

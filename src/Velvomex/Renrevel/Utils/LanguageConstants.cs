@@ -8,7 +8,7 @@ namespace Velvomex.Renrevel
     {
         public const string DragonNotificationViewBtnText = "DragonNotificationViewBtnText";
         public const string DragonNotificationViewDesc = "DragonNotificationViewDesc";
-        public const string DragonNotificationViewTille = "DragonNotificationViewTille";
+        public const string DragonNotificationViewTitle = "DragonNotificationViewTille";
         public const string FacebookConnectCaption = "FacebookConnectCaption";
         public const string FacebookConnectDes = "FacebookConnectDes";
         public const string FacebookConnectTitle = "FacebookConnectTitle";
@@ -22,7 +22,7 @@ namespace Velvomex.Renrevel
         public const string Login = "Login";
         public const string PermitNotificationViewBtnText = "PermitNotificationViewBtnText";
         public const string PermitNotificationViewDesc = "PermitNotificationViewDesc";
-        public const string PermitNotificationViewTille = "PermitNotificationViewTille";
+        public const string PermitNotificationViewTitle = "PermitNotificationViewTille";
         public const string Reward = "Reward";
         public const string TakeMeThere = "TakeMeThere";
         public const string TapToContinueText = "TapToContinueText";

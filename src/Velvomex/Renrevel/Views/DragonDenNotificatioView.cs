@@ -24,7 +24,7 @@ namespace Velvomex.Renrevel.Views
 
             bodyText.text = Language.Instance.GetText(LanguageConstants.DragonNotificationViewDesc);
             btnText.text = Language.Instance.GetText(LanguageConstants.DragonNotificationViewBtnText);
-            titleText.text = Language.Instance.GetText(LanguageConstants.DragonNotificationViewTille);
+            titleText.text = Language.Instance.GetText(LanguageConstants.DragonNotificationViewTitle);
         }
 
         public override void OnClose()

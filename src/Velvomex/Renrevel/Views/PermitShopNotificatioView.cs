@@ -21,7 +21,7 @@ namespace Velvomex.Renrevel.Views
 
             bodyText.text = Language.Instance.GetText(LanguageConstants.PermitNotificationViewDesc);
             btnText.text = Language.Instance.GetText(LanguageConstants.PermitNotificationViewBtnText);
-            titleText.text = Language.Instance.GetText(LanguageConstants.PermitNotificationViewTille);
+            titleText.text = Language.Instance.GetText(LanguageConstants.PermitNotificationViewTitle);
         }
 
         public override void OnClose()

@@ -11,7 +11,7 @@ namespace Velvomex.Renrevel.Views
     /// <summary>
     /// Trophy reward dialog. viewObject must be a TrophyNotificationModel, or the cast throws.
     /// </summary>
-    public class rewardTrophyCabnetView : BaseView
+    public class RewardTrophyCabnetView : BaseView
     {
         public Text Heading;
         public Text RewardText;
@@ -25,17 +25,17 @@ namespace Velvomex.Renrevel.Views
         double rewardPriceInt = 0;
 
 
-        private TrophyCabnetController trophhycabnetcontroller;
+        private TrophyCabnetController trophyCabnetController;
 
         public override void OnOpen(object viewObject = null)
         {
             nModel = (TrophyNotificationModel)viewObject;
 
-            trophhycabnetcontroller = GameController.SharedInstance.isoController.trophyCabnet;
+            trophyCabnetController = GameController.SharedInstance.isoController.trophyCabnet;
 
             // Trophy history is recorded as soon as the dialog opens, before the claim button is
             // pressed.
-            trophhycabnetcontroller.SetTrophyHistory(nModel.trophyType, nModel.woolLevel);
+            trophyCabnetController.SetTrophyHistory(nModel.trophyType, nModel.woolLevel);
             Heading.text = Language.Instance.GetText(LanguageConstants.TrophyRewardHeading);
 
             RewardText.text = Language.Instance.GetText(LanguageConstants.Reward);
@@ -43,13 +43,13 @@ namespace Velvomex.Renrevel.Views
             ClaimButtonText.text = Language.Instance.GetText(LanguageConstants.TrophyRewardClaimText);
 
             // The amount is captured on open and reused unchanged when the reward is claimed.
-            rewardPriceInt = trophhycabnetcontroller.OpenedTrophyReward;
+            rewardPriceInt = trophyCabnetController.OpenedTrophyReward;
 
             RewardPrice.text = Utility.ConvertToUIString(rewardPriceInt, false);
 
             trophy.sprite = GameController.SharedInstance.isoController.trophyCabnet.RewardedTrophySprite();
 
-            if (trophhycabnetcontroller.IsRewardTypeGoldenWoolForWool(nModel.woolLevel))
+            if (trophyCabnetController.IsRewardTypeGoldenWoolForWool(nModel.woolLevel))
             {
                 SpiritWool.gameObject.SetActive(false);
                 GoldenWool.gameObject.SetActive(true);
@@ -67,10 +67,10 @@ namespace Velvomex.Renrevel.Views
             GameController.SharedInstance.notificationController.RemoveNotification(nModel);
 
             // The stored flag keyed by OpenedTrophy is cleared along with the notification.
-            DatabaseManager.SetBool("trophyCabnetNotification" + trophhycabnetcontroller.OpenedTrophy, false);
+            DatabaseManager.SetBool("trophyCabnetNotification" + trophyCabnetController.OpenedTrophy, false);
 
             // The reward animates in the same currency as the icon shown in OnOpen.
-            if (trophhycabnetcontroller.IsRewardTypeGoldenWoolForWool(nModel.woolLevel))
+            if (trophyCabnetController.IsRewardTypeGoldenWoolForWool(nModel.woolLevel))
             {
                 GameController.SharedInstance.viewController.rewardViewController.AnimateReward(rewardPriceInt, Velvomex.Renrevel.Utils.RewardType.GoldenWool);
 

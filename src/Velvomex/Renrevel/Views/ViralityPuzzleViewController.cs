@@ -226,12 +226,12 @@ namespace Velvomex.Renrevel.Views
                 facebookPlayingFriendsItemsDict = new Dictionary<string, FacebookFriendItemRefs>();
             }
 
-            if (viralityController.facebookFrindsDict != null)
+            if (viralityController.facebookFriendsDict != null)
             {
-                MapInvitebleFriendsData();
+                MapInvitableFriendsData();
             }
 
-            if (viralityController.facebookPlayerFrindsDict != null)
+            if (viralityController.facebookPlayerFriendsDict != null)
             {
                 MapPlayingFriendsData();
             }
@@ -241,7 +241,7 @@ namespace Velvomex.Renrevel.Views
         {
         }
 
-        #region User Interactios
+        #region User Interactions
 
         public void InvitableFriendsTabClicked()
         {
@@ -311,18 +311,18 @@ namespace Velvomex.Renrevel.Views
             if (findMoreClicked)
             {
                 findMoreClicked = false;
-                MapInvitebleFriendsData();
+                MapInvitableFriendsData();
             }
             hireDectectivePanel.SetActive(viralityPuzzleController.TotalPuzzlePieces < viralityPuzzleController.MaxPuzzlePiecesToFind);
         }
 
-        public void FacebookPlayginFriendsRecieved()
+        public void FacebookPlayingFriendsRecieved()
         {
             MapPlayingFriendsData();
             hireDectectivePanel.SetActive(viralityPuzzleController.TotalPuzzlePieces < viralityPuzzleController.MaxPuzzlePiecesToFind);
         }
 
-        private void MapInvitebleFriendsData()
+        private void MapInvitableFriendsData()
         {
             loadingFriends.SetActive(false);
             MapFriendsRowToIDDict();
@@ -508,7 +508,7 @@ namespace Velvomex.Renrevel.Views
 
         private void UpdateFacebookFriendItem(FacebookFriendItemRefs friendItemRefs)
         {
-            FacebookFriendsModel friendModel = viralityController.facebookFrindsDict.GetValue(friendItemRefs.ID);
+            FacebookFriendsModel friendModel = viralityController.facebookFriendsDict.GetValue(friendItemRefs.ID);
             friendItemRefs.friendName.text = friendModel.FriendName;
             friendItemRefs.friendDescription.text = friendModel.FriendDescription;
             friendItemRefs.ID = friendModel.ID;
@@ -529,7 +529,7 @@ namespace Velvomex.Renrevel.Views
 
         private void UpdateFacebookPlayingFriendItem(FacebookFriendItemRefs friendItemRefs)
         {
-            FacebookFriendsModel friendModel = viralityController.facebookPlayerFrindsDict.GetValue(friendItemRefs.ID);
+            FacebookFriendsModel friendModel = viralityController.facebookPlayerFriendsDict.GetValue(friendItemRefs.ID);
             friendItemRefs.friendName.text = friendModel.FriendName;
             friendItemRefs.friendDescription.text = friendModel.FriendDescription;
             friendItemRefs.ID = friendModel.ID;
@@ -585,7 +585,7 @@ namespace Velvomex.Renrevel.Views
 
         public void SelectFacebookFriend(FacebookFriendsModel facebookModel)
         {
-            if (viralityController.facebookFrindsDict == null) return;
+            if (viralityController.facebookFriendsDict == null) return;
             // Depends on the table having built a cell for this friend. The model's selection
             // follows the cell's tick, not the other way round.
             FacebookFriendItemRefs facebookFriendRefs = facebookFriendsItemsDict.GetValue(facebookModel.ID);
@@ -596,7 +596,7 @@ namespace Velvomex.Renrevel.Views
             //Check if some friend is selected
             bool isSelection = false;
             // The send button is enabled exactly when at least one invitable friend is selected.
-            foreach (KeyValuePair<string, FacebookFriendsModel> entry in viralityController.facebookFrindsDict)
+            foreach (KeyValuePair<string, FacebookFriendsModel> entry in viralityController.facebookFriendsDict)
             {
                 if (entry.Value.isFriendSelected)
                 {
@@ -619,7 +619,7 @@ namespace Velvomex.Renrevel.Views
 
         public void SelectAllFacebookFriends()
         {
-            if (viralityController.facebookFrindsDict == null) return;
+            if (viralityController.facebookFriendsDict == null) return;
             // The select-all checkbox's visibility is the current state. Pressing it flips every
             // friend and the send button to the opposite state.
             bool isActive = selectAllFriends.activeSelf;
@@ -635,7 +635,7 @@ namespace Velvomex.Renrevel.Views
             }
             selectAllFriends.SetActive(!isActive);
 
-            foreach (KeyValuePair<string, FacebookFriendsModel> entry in viralityController.facebookFrindsDict)
+            foreach (KeyValuePair<string, FacebookFriendsModel> entry in viralityController.facebookFriendsDict)
             {
                 entry.Value.isFriendSelected = !isActive;
                 // Cells not built yet are skipped; they take their tick from the model when the
@@ -651,7 +651,7 @@ namespace Velvomex.Renrevel.Views
 
         public void SendInvitationClicked()
         {
-            viralityPuzzleController.SendInivation();
+            viralityPuzzleController.SendInvitation();
         }
 
         /// <summary>
@@ -664,7 +664,7 @@ namespace Velvomex.Renrevel.Views
 
             friendsRowToIDDict = new Dictionary<int, string>();
             int row = 0;
-            foreach (KeyValuePair<string, FacebookFriendsModel> entry in viralityController.facebookFrindsDict)
+            foreach (KeyValuePair<string, FacebookFriendsModel> entry in viralityController.facebookFriendsDict)
             {
                 friendsRowToIDDict[row] = entry.Key;
                 row++;
@@ -677,7 +677,7 @@ namespace Velvomex.Renrevel.Views
 
             playingFriendsRowToIDDict = new Dictionary<int, string>();
             int row = 0;
-            foreach (KeyValuePair<string, FacebookFriendsModel> entry in viralityController.facebookPlayerFrindsDict)
+            foreach (KeyValuePair<string, FacebookFriendsModel> entry in viralityController.facebookPlayerFriendsDict)
             {
                 playingFriendsRowToIDDict[row] = entry.Key;
                 row++;

@@ -26,8 +26,8 @@ namespace Velvomex.Renrevel.Virality {
         /// </summary>
         const int DuffyDogID = 15;
 
-        public Dictionary<string, FacebookFriendsModel> facebookFrindsDict; // List of friend user has not invited yet
-        public Dictionary<string, FacebookFriendsModel> facebookPlayerFrindsDict; // List of friends playing game
+        public Dictionary<string, FacebookFriendsModel> facebookFriendsDict; // List of friend user has not invited yet
+        public Dictionary<string, FacebookFriendsModel> facebookPlayerFriendsDict; // List of friends playing game
 
         private Coroutine levelProgressionPercentageCoroutine;
         /// <summary>
@@ -63,31 +63,31 @@ namespace Velvomex.Renrevel.Virality {
 	    public void OnEnable () 
         {
             SocialEvents.FetchInvitableFriendsCompleteEvent.AddListener(FetchFacebookUninvitedFriends);
-            SocialEvents.FetchFriendsPlayingGameCompleteEvent.AddListener(FetchFacebooFriendsPlayingGame);
+            SocialEvents.FetchFriendsPlayingGameCompleteEvent.AddListener(FetchFacebookFriendsPlayingGame);
 	    }
 
         public void OnDisable () 
         {
             SocialEvents.FetchInvitableFriendsCompleteEvent.RemoveListener(FetchFacebookUninvitedFriends);
-            SocialEvents.FetchFriendsPlayingGameCompleteEvent.RemoveListener(FetchFacebooFriendsPlayingGame);
+            SocialEvents.FetchFriendsPlayingGameCompleteEvent.RemoveListener(FetchFacebookFriendsPlayingGame);
         }
 
         public void FetchFacebookUninvitedFriends (object facebookFriendsObject) 
         {
-            facebookFrindsDict = new Dictionary<string, FacebookFriendsModel>();
+            facebookFriendsDict = new Dictionary<string, FacebookFriendsModel>();
             // "as" yields null for any other payload type. CheckForNewPiece then counts zero
             // friends.
-            facebookFrindsDict = facebookFriendsObject as Dictionary<string, FacebookFriendsModel>;
+            facebookFriendsDict = facebookFriendsObject as Dictionary<string, FacebookFriendsModel>;
 
             viralityPuzzleController.FacebookFriendsRecieved();
 
             facebookProfilePicController.DownloadAllInvitableFriendsProfilePic();
         }
 
-        public void FetchFacebooFriendsPlayingGame (object facebookFriendsObject) 
+        public void FetchFacebookFriendsPlayingGame (object facebookFriendsObject) 
         {
-            facebookPlayerFrindsDict = new Dictionary<string, FacebookFriendsModel>();
-            facebookPlayerFrindsDict = facebookFriendsObject as Dictionary<string, FacebookFriendsModel>;
+            facebookPlayerFriendsDict = new Dictionary<string, FacebookFriendsModel>();
+            facebookPlayerFriendsDict = facebookFriendsObject as Dictionary<string, FacebookFriendsModel>;
 
             // The piece count is updated before the view is told, so the view reads the new total.
             CheckForNewPiece();
@@ -99,8 +99,8 @@ namespace Velvomex.Renrevel.Virality {
         void CheckForNewPiece () 
         {
             int totalFriends = 0;
-            if (facebookPlayerFrindsDict != null) {
-                totalFriends = facebookPlayerFrindsDict.Count; 
+            if (facebookPlayerFriendsDict != null) {
+                totalFriends = facebookPlayerFriendsDict.Count; 
             }
 
             Debug.Log ("Total Friends : " + totalFriends);
@@ -136,8 +136,8 @@ namespace Velvomex.Renrevel.Virality {
             // These are reference assignments, so later edits here also change
             // FacebookController's own dictionaries.
             if (fbCtrl.IsFacebookLoggedIn) {
-                facebookPlayerFrindsDict = fbCtrl.FriendsDict;
-                facebookFrindsDict = fbCtrl.InvitableFriendsDict;
+                facebookPlayerFriendsDict = fbCtrl.FriendsDict;
+                facebookFriendsDict = fbCtrl.InvitableFriendsDict;
                 facebookProfilePicController.DownloadAllInvitableFriendsProfilePic();
                 facebookProfilePicController.DownloadAllPlayingFriendsProfilePic();
             }
@@ -221,7 +221,7 @@ namespace Velvomex.Renrevel.Virality {
             } 
             else 
             {
-                ShowDogKenelView();
+                ShowDogKennelView();
             }
         }
 
@@ -280,7 +280,7 @@ namespace Velvomex.Renrevel.Virality {
             return GameController.SharedInstance.dogHouseController.DogCostAtIndex(DuffyDogID);
         }
 
-        void ShowDogKenelView () 
+        void ShowDogKennelView () 
         {
             tabViewController.OpenSubTab(HudView.DogHouseView, HUDTabButtons.Build, DuffyDogID);
         }

@@ -92,7 +92,7 @@ namespace Velvomex.Renrevel.Virality {
         public void FacebookPlayingFriendsRecieved () 
         {
             if (viralityPuzzleViewController != null) {
-                viralityPuzzleViewController.FacebookPlayginFriendsRecieved ();
+                viralityPuzzleViewController.FacebookPlayingFriendsRecieved ();
             }
         }
 
@@ -124,22 +124,22 @@ namespace Velvomex.Renrevel.Virality {
         // add friend
         public void SelectFacebookFriendToInvite(string id)
         {
-            if (GameController.SharedInstance.viralityController.facebookFrindsDict == null) {
+            if (GameController.SharedInstance.viralityController.facebookFriendsDict == null) {
                 return;
             }
 
-            FacebookFriendsModel friend = Utility.GetValue<string, FacebookFriendsModel>(GameController.SharedInstance.viralityController.facebookFrindsDict, id);
+            FacebookFriendsModel friend = Utility.GetValue<string, FacebookFriendsModel>(GameController.SharedInstance.viralityController.facebookFriendsDict, id);
             viralityPuzzleViewController.SelectFacebookFriend(friend);
         }
 
-        public void SendInivation () {
-            if (GameController.SharedInstance.viralityController.facebookFrindsDict == null) {
+        public void SendInvitation () {
+            if (GameController.SharedInstance.viralityController.facebookFriendsDict == null) {
                 return;
             }
 
             List<string> invitingFriendsList = new List<string> ();
 
-            foreach (KeyValuePair<string, FacebookFriendsModel> item in GameController.SharedInstance.viralityController.facebookFrindsDict) 
+            foreach (KeyValuePair<string, FacebookFriendsModel> item in GameController.SharedInstance.viralityController.facebookFriendsDict) 
             {
                 if (item.Value.isFriendSelected) 
                 {
@@ -158,16 +158,16 @@ namespace Velvomex.Renrevel.Virality {
 
             // ToList takes a copy, so the Clear below does not empty this sequence. OrderBy puts
             // unselected friends first and the selected ones last.
-            var friendsWithSelection = GameController.SharedInstance.viralityController.facebookFrindsDict.Values.ToList().OrderBy(x => x.isFriendSelected);
+            var friendsWithSelection = GameController.SharedInstance.viralityController.facebookFriendsDict.Values.ToList().OrderBy(x => x.isFriendSelected);
 
-            GameController.SharedInstance.viralityController.facebookFrindsDict.Clear();
+            GameController.SharedInstance.viralityController.facebookFriendsDict.Clear();
             viralityPuzzleViewController.ReloadInvitableFriendsTable();
 
             foreach (FacebookFriendsModel friend in friendsWithSelection) 
             {
                 friend.isFriendSelected = false;
                 // Add throws if two friends share an ID.
-                GameController.SharedInstance.viralityController.facebookFrindsDict.Add(friend.ID, friend);
+                GameController.SharedInstance.viralityController.facebookFriendsDict.Add(friend.ID, friend);
             }
             viralityPuzzleViewController.ReloadInvitableFriendsTable();
 
