@@ -125,8 +125,7 @@ public class InterstitialController : MonoBehaviour
         {
             if (!IsAdAlreadyShowing())
             {
-                bool isShowingFiAd = false;
-                isShowingFiAd = MopubInterstitialController.Instance.ShowInterstitialAd();
+                bool isShowingFiAd = MopubInterstitialController.Instance.ShowInterstitialAd();
 
                 isForcedAdShowing = isShowingFiAd;
                 
@@ -257,7 +256,7 @@ public class InterstitialController : MonoBehaviour
 
         // The countdown counts in seconds. For 30, the timer shows 29, 28 … 0, one step per
         // second.
-        double totalDuration = double.Parse(multiplierDuration.ToString());
+        double totalDuration = multiplierDuration;
 
         while (localMultiplierDuration < totalDuration)
         {
@@ -344,7 +343,7 @@ public class InterstitialController : MonoBehaviour
     private bool IsAdAlreadyShowing()
     {
         // Either kind showing blocks the other.
-        return isRewardedAdShowing || isForcedAdShowing ? true : false;
+        return isRewardedAdShowing || isForcedAdShowing;
     }
 
     /// <summary>

@@ -251,7 +251,7 @@ namespace Velvomex.Renrevel.Iso
 		public void AddTrainPart(int trainPartId, int level){
 			// Levels start at 1 while the prefab array starts at 0, so level 1 uses
 			// trainPartsPrefabs[0].
-			GameObject trainPart = (GameObject)Instantiate(Utility.GetObjectForLevel<GameObject>(trainPartsPrefabs, level-1));
+			GameObject trainPart = Instantiate(Utility.GetObjectForLevel<GameObject>(trainPartsPrefabs, level-1));
 			trainPart.transform.SetParent(waypointContainer.transform);
 			trainPartsDict.Add(trainPartId, trainPart);
 		}

@@ -62,11 +62,6 @@ namespace Velvomex.Renrevel.TrophyCabnet
                     trophyCabnetRefs.trophyCabnet_tableView.dataSource = this;
                 }
 
-                if (trophyCabnetRefs.trophyCabnet_tableView.dataSource == null)
-                {
-                    trophyCabnetRefs.trophyCabnet_tableView.dataSource = this;
-                }
-
 
 
                 trophyCabnetController.IsTrophyCabnetOpen = true;
@@ -176,11 +171,11 @@ namespace Velvomex.Renrevel.TrophyCabnet
         /// </summary>
         TrophyCabnetItemRefs GetObjectForCommon(TableView tableView, int row)
         {
-            TrophyCabnetItemRefs prototypeCell = trophyCabnetRefs.commonItem.GetComponent<TrophyCabnetItemRefs>(); ;
+            TrophyCabnetItemRefs prototypeCell = trophyCabnetRefs.commonItem.GetComponent<TrophyCabnetItemRefs>();
             TrophyCabnetItemRefs cell = tableView.GetReusableCell(prototypeCell.reuseIdentifier) as TrophyCabnetItemRefs;
             if (cell == null)
             {
-                GameObject cellObject = GameObject.Instantiate(prototypeCell.gameObject) as GameObject;
+                GameObject cellObject = GameObject.Instantiate(prototypeCell.gameObject);
                 cellObject.SetActive(true);
                 cell = cellObject.GetComponent<TrophyCabnetItemRefs>();
             }
@@ -191,14 +186,10 @@ namespace Velvomex.Renrevel.TrophyCabnet
             // Levels with an even number get the white background.
             cell.whiteBg.SetActive(row % 2 == 0);
 
-            string name;
-
             // The localisation key is the base key with the wool level appended.
-            name = Language.Instance.GetText(LanguageConstants.WoolLevelName + (row));
+            string name = Language.Instance.GetText(LanguageConstants.WoolLevelName + (row));
 
-            string undiscovered;
-
-            undiscovered = Language.Instance.GetText(LanguageConstants.Undiscovered);
+            string undiscovered = Language.Instance.GetText(LanguageConstants.Undiscovered);
 
             bool isWoolDiscovered = false;
 
@@ -246,11 +237,11 @@ namespace Velvomex.Renrevel.TrophyCabnet
 
                 cell.border1.SetActive(true);
 
-                float value = (float)(trophyCabnetController.CurrentSheepCount / trophyCabnetController.CurrentGoal);
+                float value = trophyCabnetController.CurrentSheepCount / trophyCabnetController.CurrentGoal;
 
                 cell.slidervalue.value = value;
 
-                cell.Prevslidervalue.value = (float)(trophyCabnetController.PrevSheepAmount / trophyCabnetController.CurrentGoal);
+                cell.Prevslidervalue.value = trophyCabnetController.PrevSheepAmount / trophyCabnetController.CurrentGoal;
 
 
                 // Once the index reaches Totaltrophies the level counts as completed, so the goal
@@ -281,7 +272,7 @@ namespace Velvomex.Renrevel.TrophyCabnet
                 cell.slidervalue.value = val;
 
                 // Any saved progress counts as discovered for the overlay check below.
-                isWoolDiscovered = (val > 0) ? true : false;
+                isWoolDiscovered = val > 0;
 
                 cell.Prevslidervalue.value = 0;
 

@@ -553,8 +553,7 @@ namespace Velvomex.Renrevel.Views
             FacebookFriendItemRefs friendItemRefs = tableView.GetReusableCell(tableItemPrefab.reuseIdentifier) as FacebookFriendItemRefs;
             if (friendItemRefs == null)
             {
-                GameObject parentItem = null;
-                parentItem = Instantiate(tableItemPrefab.gameObject);
+                GameObject parentItem = Instantiate(tableItemPrefab.gameObject);
                 parentItem.SetActive(true);
                 friendItemRefs = parentItem.GetComponent<FacebookFriendItemRefs>();
             }
@@ -573,8 +572,7 @@ namespace Velvomex.Renrevel.Views
             FacebookFriendItemRefs friendItemRefs = playingFriendsTableView.GetReusableCell(tableItemPrefab.reuseIdentifier) as FacebookFriendItemRefs;
             if (friendItemRefs == null)
             {
-                GameObject parentItem = null;
-                parentItem = Instantiate(tableItemPrefab.gameObject);
+                GameObject parentItem = Instantiate(tableItemPrefab.gameObject);
                 parentItem.SetActive(true);
                 friendItemRefs = parentItem.GetComponent<FacebookFriendItemRefs>();
             }
@@ -704,10 +702,8 @@ namespace Velvomex.Renrevel.Views
         /// </summary>
         public float GetHeightForRowInTableView(TableView tableView, int row)
         {
-            float height = 0;
             RectTransform rectTransform = facebookFriendItem.transform as RectTransform;
-            height = rectTransform.rect.height;
-            return height;
+            return rectTransform.rect.height;
         }
 
         public TableViewCell GetCellForRowInTableView(TableView tableView, int row)

@@ -74,7 +74,6 @@ namespace Velvomex.Renrevel.Virality {
 
         public void FetchFacebookUninvitedFriends (object facebookFriendsObject) 
         {
-            facebookFriendsDict = new Dictionary<string, FacebookFriendsModel>();
             // "as" yields null for any other payload type. CheckForNewPiece then counts zero
             // friends.
             facebookFriendsDict = facebookFriendsObject as Dictionary<string, FacebookFriendsModel>;
@@ -86,7 +85,6 @@ namespace Velvomex.Renrevel.Virality {
 
         public void FetchFacebookFriendsPlayingGame (object facebookFriendsObject) 
         {
-            facebookPlayerFriendsDict = new Dictionary<string, FacebookFriendsModel>();
             facebookPlayerFriendsDict = facebookFriendsObject as Dictionary<string, FacebookFriendsModel>;
 
             // The piece count is updated before the view is told, so the view reads the new total.
@@ -291,7 +289,7 @@ namespace Velvomex.Renrevel.Virality {
             if (!DatabaseManager.GetBool("ViralitySeenTheStory", false)) 
             {
                 FireViralityOnBoardingNotification();
-                GameController.SharedInstance.viewController.CreateNotificationView(Views.ViewController.GetNotificationViewModel(Velvomex.Renrevel.Utils.NotificationViewType.ViralityOnBoardingView, true, Vector3.up * 8f, Velvomex.Renrevel.Utils.ViewTransition.NotificationView));
+                GameController.SharedInstance.viewController.CreateNotificationView(Views.ViewController.GetNotificationViewModel(NotificationViewType.ViralityOnBoardingView, true, Vector3.up * 8f, ViewTransition.NotificationView));
             }
             else
             {
