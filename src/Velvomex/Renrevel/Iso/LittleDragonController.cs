@@ -104,14 +104,10 @@ namespace Velvomex.Renrevel.Iso
         Transform miner;
         bool followMinerRotation;
 
-        #region Move to new file
-
         enum IdleAnimations
         {
             Smell, Yaw, Search
         }
-
-        #endregion
 
         #endregion
 
@@ -308,8 +304,6 @@ namespace Velvomex.Renrevel.Iso
                     // target sits on the 13.5 unit ring in the miner's direction.
                     dragonTargetPosition = new Vector3(miner.position.x, miner.position.y + dragonHeightOnChasing, miner.position.z);
 
-                    #region New bool
-
                     Vector3 targetDistance = dragonTargetPosition - dragonPositions.dragonChaseMinerCenterPosition.position;
                     Vector3 targetCenterPos = dragonPositions.dragonChaseMinerCenterPosition.position + Vector3.ClampMagnitude(targetDistance, 13.5f);
 
@@ -337,7 +331,6 @@ namespace Velvomex.Renrevel.Iso
                         rotationDamp = 2f;
 
                     dragonTargetPosition = targetCenterPos;
-                    #endregion
                 }
    
             }
@@ -970,8 +963,6 @@ namespace Velvomex.Renrevel.Iso
 
         #endregion
 
-        #region Move to new file
-
         /// <summary>
         /// Stops the state machine loop through disableDragon and lets the player change the dragon
         /// again.
@@ -1001,8 +992,6 @@ namespace Velvomex.Renrevel.Iso
             dragonAnimator.SetInteger("dragonTap", 0);
             dragonAnimator.SetInteger("dragonState", -1);
         }
-
-        #endregion
     }
 
 }
