@@ -2,6 +2,7 @@ using Velvomex.Renrevel.Events;
 using Velvomex.Renrevel.Mission;
 using Velvomex.Renrevel.Database;
 using Velvomex.Renrevel.Game;
+using Velvomex.Renrevel.Utils;
 
 public class MapNotificationsController
 {
@@ -30,7 +31,7 @@ public class MapNotificationsController
     {
         // Fires for mission 4 and every later one until DragonDenShown is called, so each
         // completion from the fourth on repeats the alert while the screen stays unseen.
-        if (missionId >= 4 && !dragonDenOpened)
+        if (missionId >= Constants.IDToShowDragonDenNotification && !dragonDenOpened)
         {
             GameController.SharedInstance.notificationController.HandleDragonDenNotification();
         }
@@ -39,7 +40,7 @@ public class MapNotificationsController
     private void CheckToShowPermitShopViewNotification(int missionId)
     {
         // Buying any permit suppresses this alert even if the shop screen was never shown.
-        if (missionId >= 4 && !permitShopOpened && !GameController.SharedInstance.permitShopController.BoughtAnyPermit)
+        if (missionId >= Constants.IDToShowPermitShopNotification && !permitShopOpened && !GameController.SharedInstance.permitShopController.BoughtAnyPermit)
         {
             GameController.SharedInstance.notificationController.HandlePermitShopNotification();
         }
