@@ -54,7 +54,7 @@ namespace Velvomex.Renrevel.Iso
 		
 		private bool trainStoped = true;
 		
-		private bool applyBreaks;
+		private bool applyBrakes;
 		
 		int trainStopOnWayPoint = 1;
 		
@@ -351,10 +351,10 @@ namespace Velvomex.Renrevel.Iso
 					// engine stays on the stop waypoint for several frames.
 					if(currentWaypoints[0] == trainStopOnWayPoint && !trainCrossWayPoint){
 						trainCrossWayPoint = true;
-						applyBreaks = true;
+						applyBrakes = true;
 						stopTime = Time.time;
 					}
-					if(applyBreaks){//check break applied
+					if(applyBrakes){//check break applied
 						if(speedFactor > 0){
 							// speedFactor falls every frame by the curve value, so it reaches zero
 							// or below and StopTrainOnPlatform runs on a later frame; the small
@@ -485,7 +485,7 @@ namespace Velvomex.Renrevel.Iso
 			speedFactor = 3;
 			startTime = Time.time + 2;
 			trainStoped = false;
-			applyBreaks = false;
+			applyBrakes = false;
 			trainBrakeSoundPlayed = false;
 		}
 
@@ -537,10 +537,10 @@ namespace Velvomex.Renrevel.Iso
 				}else if(!trainStoped){
 					if(vanCurrentWayPoint == vanStopOnWayPoint && !vanCrossWayPoint){//check vans reach in platform
 						vanCrossWayPoint = true;
-						applyBreaks = true;
+						applyBrakes = true;
 						stopTime = Time.time;
 					}
-					if(applyBreaks){//check break applied on breaks 
+					if(applyBrakes){//check break applied on breaks 
 						if(speedFactor > 0){
 							// Vans use twice the train's curve time scale, so they brake faster.
 							speedFactor -= stopCurve.Evaluate((Time.time - stopTime) * 0.01f);
