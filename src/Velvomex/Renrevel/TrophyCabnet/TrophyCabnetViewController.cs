@@ -67,8 +67,8 @@ namespace Velvomex.Renrevel.TrophyCabnet
                 trophyCabnetController.IsTrophyCabnetOpen = true;
 
 
-                // Initialize must run before the reload because building cells reads levelProgressionController,
-                // which Initialize assigns.
+                // Initialize must run before the reload because building cells reads
+                // levelProgressionController, which Initialize assigns.
                 Initialize();
 
                 ReloadTabData();
